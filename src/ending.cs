@@ -28,8 +28,8 @@ public class ending : MonoBehaviour {
 			InvokeRepeating("albert", 2, 0.01f);
 		}
 		
-		// J counts fade-out steps, so this only runs after the fade-out has begun.
-		if (J == 1 && f == 0)
+		// J counts fade-out steps, so this runs once the fade-out has begun and the sprite is clear.
+		if (J > 0 && f == 0)
 		{
 		Invoke("kill", 2);
 		}

@@ -212,6 +212,23 @@ public class JobTests
 	}
 
 	[Fact]
+	public void EndingFadesInAndOutThenQuitsTwoSecondsAfterItIsClear()
+	{
+		var sprite = Add<SpriteRenderer>();
+		sprite.gameObject.AddComponent<ending>();
+		float opaqueAt = 0, clearAt = 0;
+		while (!Application.quit && Engine.time < 20)
+		{
+			Frames(1);
+			if (opaqueAt == 0 && sprite.color.a == 255) opaqueAt = Engine.time;
+			if (opaqueAt > 0 && clearAt == 0 && sprite.color.a == 0) clearAt = Engine.time;
+		}
+		Assert.True(Application.quit);
+		Assert.InRange(opaqueAt, 2.5f, 2.6f);
+		Assert.InRange(Engine.time - clearAt, 1.99f, 2.05f);
+	}
+
+	[Fact]
 	public void HintFadesInWhileSomethingIsInsideAndOutAfterItLeaves()
 	{
 		var hint = Add<SpriteRenderer>();
