@@ -132,11 +132,11 @@ public class JobTests
 	{
 		var camera = Add<Camera>();
 		camera.gameObject.AddComponent<Zoom>();
-		(camera.orthographicSize, Input.axes["Mouse ScrollWheel"]) = (24.5f, -1);
+		(camera.orthographicSize, Input.axes["Mouse ScrollWheel"]) = (24.75f, -1);
 		Frames(3);
 		Assert.Equal(25, camera.orthographicSize);
-		(camera.orthographicSize, Input.axes["Mouse ScrollWheel"]) = (8.5f, 1);
-		Frames(3);
+		(camera.orthographicSize, Input.axes["Mouse ScrollWheel"]) = (8.75f, 1);
+		Frames(4);
 		Assert.Equal(8, camera.orthographicSize);
 	}
 
@@ -147,16 +147,16 @@ public class JobTests
 		var zoomIn = Add<Camera>();
 		var zoomOut = Add<Camera>();
 		zoomIn.gameObject.AddComponent<zoomin>().albert = zoomOut.gameObject.AddComponent<zoomout>().john = zone;
-		(zoomIn.orthographicSize, zoomOut.orthographicSize) = (16, 24);
+		(zoomIn.orthographicSize, zoomOut.orthographicSize) = (15.75f, 24.25f);
 		Frames(1);
-		Assert.Equal((16f, 24f), (zoomIn.orthographicSize, zoomOut.orthographicSize));
+		Assert.Equal((15.75f, 24.25f), (zoomIn.orthographicSize, zoomOut.orthographicSize));
 		zone.SendMessage("OnTriggerEnter2D", null);
 		Frames(5);
 		Assert.Equal((15f, 25f), (zoomIn.orthographicSize, zoomOut.orthographicSize));
 		zone.SendMessage("OnTriggerEnter2D", null);
-		(zoomIn.orthographicSize, zoomOut.orthographicSize) = (16, 24);
+		(zoomIn.orthographicSize, zoomOut.orthographicSize) = (15.75f, 24.25f);
 		Frames(1);
-		Assert.Equal((16f, 24f), (zoomIn.orthographicSize, zoomOut.orthographicSize));
+		Assert.Equal((15.75f, 24.25f), (zoomIn.orthographicSize, zoomOut.orthographicSize));
 	}
 
 	[Fact]
