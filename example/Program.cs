@@ -63,7 +63,7 @@ Application.LoadLevel(0);
 Run(1.5f);
 Print("level 1 started");
 Step("walk right", () => Input.axes["Horizontal"] = 1);
-Step("stop", () => Input.axes["Horizontal"] = 0);
+Input.axes["Horizontal"] = 0;
 Step("S: flip to the underside", () => Input.keysDown.Add(KeyCode.S));
 Step("S: flip back", () => Input.keysDown.Add(KeyCode.S));
 Step("jump", () => Input.axes["Jump"] = 1);
