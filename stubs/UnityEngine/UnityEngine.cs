@@ -215,7 +215,7 @@ namespace UnityEngine
 		public static HashSet<KeyCode> keysDown = new();
 
 		public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
-		public static float GetAxisRaw(string axisName) => axes.GetValueOrDefault(axisName);
+		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 	}
 
