@@ -106,9 +106,9 @@ void Step(string name, Action input)
 void Print(string name)
 {
 	var p = player.transform.position;
-	var v = player.GetComponent<Rigidbody2D>().velocity;
-	Console.WriteLine($"{Engine.time:0.00}s {name}: position ({p.x:0.##}, {p.y:0.##}) velocity ({v.x:0.##}, {v.y:0.##})"
-		+ $" gravityScale {player.GetComponent<Rigidbody2D>().gravityScale} body {Rgb(player.GetComponent<SpriteRenderer>().color)}"
+	var body = player.GetComponent<Rigidbody2D>();
+	Console.WriteLine($"{Engine.time:0.00}s {name}: position ({p.x:0.##}, {p.y:0.##}) velocity ({body.velocity.x:0.##}, {body.velocity.y:0.##})"
+		+ $" gravityScale {body.gravityScale} body {Rgb(player.GetComponent<SpriteRenderer>().color)}"
 		+ $" child {Rgb(part.color)} camera ({camera.transform.position.x:0.##}, {camera.transform.position.y:0.##}) overlay alpha {overlay.color.a}");
 }
 

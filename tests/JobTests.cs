@@ -27,7 +27,7 @@ public class JobTests
 
 	static Transform At(float x, float y, GameObject parent = null)
 	{
-		var g = new GameObject { layer = 8 };
+		var g = new GameObject();
 		g.transform.parent = parent?.transform;
 		g.transform.localPosition = new Vector3(x, y, 0);
 		return g.transform;
@@ -36,13 +36,16 @@ public class JobTests
 	static T Add<T>(float x = 0, float y = 0) where T : Component, new() => At(x, y).gameObject.AddComponent<T>();
 
 	// A ground box 20 wide and 1 high on layer 8, its top at y + 0.5.
-	static void Ground(float y) => Add<Collider2D>(0, y).size = new Vector2(20, 1);
+	static void Ground(float y)
+	{
+		var ground = Add<Collider2D>(0, y);
+		(ground.size, ground.gameObject.layer) = (new Vector2(20, 1), 8);
+	}
 
 	// The player stands at (x, 1) on Ground(0): shoes half a unit below it, hats half a unit above.
 	static T Player<T>(float x = 0) where T : MonoBehaviour, new()
 	{
 		var body = Add<Rigidbody2D>(x, 1).gameObject;
-		body.layer = 0;
 		body.AddComponent<SpriteRenderer>();
 		dynamic c = body.AddComponent<T>();
 		(c.maxspeed, c.jumpforce, c.fliplength, c.ground) = (5f, 10f, 2f, (LayerMask)(1 << 8));
