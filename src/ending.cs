@@ -23,13 +23,13 @@ public class ending : MonoBehaviour {
 
 		
 		// Once fully opaque, starts the fade-out after a two second pause.
-		if (f == 255)
+		if (f == 255 && !IsInvoking("albert"))
 		{
 			InvokeRepeating("albert", 2, 0.01f);
 		}
 		
 		// J counts fade-out steps, so this runs once the fade-out has begun and the sprite is clear.
-		if (J > 0 && f == 0)
+		if (J > 0 && f == 0 && !IsInvoking("kill"))
 		{
 		Invoke("kill", 2);
 		}

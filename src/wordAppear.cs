@@ -19,6 +19,7 @@ public class wordAppear : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		
+		CancelInvoke("albert");
 		// Each step adds 5, so 255 is reached in 51 steps.
 		InvokeRepeating("john", 0, 0.01f);
 

@@ -242,6 +242,9 @@ public class JobTests
 		hint.gameObject.SendMessage("OnTriggerExit2D", null);
 		Frames(30);
 		Assert.Equal(0, hint.color.a);
+		hint.gameObject.SendMessage("OnTriggerEnter2D", null);
+		Frames(30);
+		Assert.Equal(255, hint.color.a);
 	}
 
 	[Fact]

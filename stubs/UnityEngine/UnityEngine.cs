@@ -193,6 +193,8 @@ namespace UnityEngine
 
 		public void CancelInvoke(string methodName) => Engine.timers.RemoveAll(t => t.behaviour == this && t.name == methodName);
 
+		public bool IsInvoking(string methodName) => Engine.timers.Exists(t => t.behaviour == this && t.name == methodName);
+
 		public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
 	}
 
