@@ -28,8 +28,7 @@ public class checkpoint : MonoBehaviour {
 
 	void nxt()
 	{
-		int level = Application.loadedLevel;
-		Application.LoadLevel(level + 1);
+		Application.LoadLevel(Application.loadedLevel + 1);
 
 	}
 }
