@@ -92,16 +92,12 @@ public class controller : MonoBehaviour
         // Sign -1 shows the ground colour and 1 the sky colour, the reverse of colorchanger.
         if (color == -1)
         {
-            {
-
-                GetComponent<SpriteRenderer>().color = new Color32(groundr, groundg, groundb, grounda); }
+            GetComponent<SpriteRenderer>().color = new Color32(groundr, groundg, groundb, grounda);
         }
 
         if (color == 1)
         {
-            {
-
-                GetComponent<SpriteRenderer>().color = new Color32(skyr, skyg, skyb, skya); }
+            GetComponent<SpriteRenderer>().color = new Color32(skyr, skyg, skyb, skya);
         }
     }      
    
